@@ -1,0 +1,44 @@
+namespace Fractals.Drawing
+{
+	using System.Drawing;
+
+	using Fractals.Geometry;
+
+
+	public abstract class AbstractDrawer
+	{
+		protected AbstractDrawer()
+		{
+			this.IsVisible = true;
+		}
+
+		public bool IsVisible { get; set; }
+
+		public void Draw(Graphics g, PositionedObject obj, Viewport viewport)
+		{
+			if (IsVisible)
+			{
+				// if visible
+				if (IsObjectVisibleInViewport(obj, viewport))
+				{
+					// finally draw
+					DoDraw(g, obj, viewport);
+				}
+			}
+		}
+
+		protected abstract void DoDraw(Graphics g, PositionedObject obj, Viewport viewport);
+
+		/// <summary>
+		/// Only the second line affects the result. The default rectangle of PositionedObject is
+		/// infinite, so such objects always pass.
+		/// </summary>
+		protected virtual bool IsObjectVisibleInViewport(PositionedObject obj, Viewport viewport)
+		{
+			// The result of the intersection is discarded, so this line has no effect on the
+			// returned value.
+			new Region(viewport.CircumscribedRectangle).Intersect(obj.CircumscribedRectangle);
+			return new Region(obj.CircumscribedRectangle).IsVisible(viewport.CircumscribedRectangle);
+		}
+	}
+}
