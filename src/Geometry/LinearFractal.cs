@@ -5,7 +5,13 @@ namespace Fractals.Geometry
 	using Fractals.Core;
 
 
-	public delegate void FractalFragmentCalculatedHandler(object sender, FractalFragmentCalculatedEventArgs e);
+	/// <summary>
+	/// Called once for each computed fragment with its base line, shape and depth.
+	/// </summary>
+	public delegate void FractalFragmentCalculatedHandler(
+		LinearFractal sender,
+		FractalFragmentCalculatedEventArgs ea
+	);
 
 	public class LinearFractal : PositionedObject
 	{
