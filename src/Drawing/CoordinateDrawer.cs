@@ -26,9 +26,7 @@ namespace Fractals.Drawing {
             // cursor.
             HintOffset = new PointF(10, 10);
             // Only this pen's Brush is read, to fill the label text.
-            HintTextPen = new Pen(new SolidBrush(Color.Black)) {
-                Brush = new SolidBrush(Color.Black)
-            };
+            HintTextPen = new Pen(Color.Black);
             HintFont = new Font(FontFamily.GenericSansSerif, 7);
         }
 

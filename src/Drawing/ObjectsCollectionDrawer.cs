@@ -17,7 +17,7 @@ namespace Fractals.Drawing
 		public ObjectsCollectionDrawer()
 		{
 			drawers = new ObjectDrawerMap();
-			this.BackgroundPen = new Pen(Color.White) { Brush = new SolidBrush(Color.White) };
+			this.BackgroundPen = new Pen(Color.White);
 		}
 
 		public ObjectDrawerMap Drawers
