@@ -24,9 +24,9 @@ namespace Fractals.Geometry
 
 		public virtual RectangleF CircumscribedRectangle
 		{
-			// This is the maximal float rectangle, so objects without their own bounds count as
-			// visible everywhere.
-			get { return new RectangleF(float.MinValue, float.MinValue, float.MaxValue, float.MaxValue); }
+			// It spans float.MinValue / 2 to float.MaxValue / 2 both ways, so objects without their
+			// own bounds count as visible everywhere.
+			get { return new RectangleF(float.MinValue / 2, float.MinValue / 2, float.MaxValue, float.MaxValue); }
 		}
 
 
