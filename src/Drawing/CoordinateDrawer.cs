@@ -64,7 +64,13 @@ namespace Fractals.Drawing {
         }
 
         private void DrawPoint(Graphics g, PositionedObject obj, Viewport viewport) {
-            
+            g.DrawEllipse(
+                PointPen,
+                obj.Center.X - PointSize / 2,
+                obj.Center.Y - PointSize / 2,
+                PointSize,
+                PointSize
+            );
         }
 
         /// <summary>
