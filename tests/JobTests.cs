@@ -91,8 +91,9 @@ namespace Fractals.Tests {
                 var checkBox = Find<CheckBox>(part.Item1);
 
                 Invoke(checkBox, "OnClick", EventArgs.Empty);
-                Assert.True(Bounds(Render(), part.Item2).IsEmpty, part.Item1 + " switches off");
-                Assert.False(Bounds(Render(), Green2Of2).IsEmpty);
+                var off = Render();
+                Assert.True(Bounds(off, part.Item2).IsEmpty, part.Item1 + " switches off");
+                Assert.False(Bounds(off, Green2Of2).IsEmpty);
 
                 Invoke(checkBox, "OnClick", EventArgs.Empty);
                 Assert.False(Bounds(Render(), part.Item2).IsEmpty, part.Item1 + " switches on");
