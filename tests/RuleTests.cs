@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
@@ -72,8 +71,8 @@ namespace Fractals.Tests {
         }
 
         static void AssertNear(PointF expected, PointF actual) {
-            Assert.InRange(actual.X, expected.X - 1e-4, expected.X + 1e-4);
-            Assert.InRange(actual.Y, expected.Y - 1e-4, expected.Y + 1e-4);
+            AssertNear(expected.X, actual.X);
+            AssertNear(expected.Y, actual.Y);
         }
 
         static void AssertNear(float expected, float actual) {
