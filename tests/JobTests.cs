@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
+using Fractals.Geometry;
 using Fractals.Windows;
 using Fractals.Windows.Controls;
 using Xunit;
@@ -34,7 +35,11 @@ namespace Fractals.Tests {
             Assert.Equal(2, Find<TrackBar>("fractalDeepSlider").Value);
 
             MouseEvent("OnMouseMove", MouseButtons.None, new Point(100, 50));
-            var bmp = Render();
+            // An object with no drawer is skipped, and the rest is still drawn.
+            var undrawn = new PositionedObject();
+            Canvas.Objects.Add(undrawn);
+            Bitmap bmp;
+            try { bmp = Render(); } finally { Canvas.Objects.Remove(undrawn); }
 
             Assert.False(Bounds(bmp, Green1Of2).IsEmpty);
             Assert.False(Bounds(bmp, Green2Of2).IsEmpty);

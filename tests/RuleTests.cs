@@ -46,6 +46,13 @@ namespace Fractals.Tests {
 
             var fragment = Fragments(LinearFractalLibrary.Get("Koh curve"), 1)[0].Fragment;
             Assert.Equal(new PointF(-1, 0), fragment.Lines[0].Start);
+
+            // Clones keep the centre of what they copy.
+            fragment.MoveTo(5, 5);
+            Assert.Equal(new PointF(5, 5), ((Shape) fragment.Clone()).Center);
+            var fractal = LinearFractalLibrary.Get("Koh curve");
+            fractal.MoveTo(5, 5);
+            Assert.Equal(new PointF(5, 5), ((LinearFractal) fractal.Clone()).Center);
         }
 
         [Fact]

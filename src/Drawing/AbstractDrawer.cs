@@ -37,8 +37,14 @@ namespace Fractals.Drawing
 		{
 			// The result of the intersection is discarded, so this line has no effect on the
 			// returned value.
-			new Region(viewport.CircumscribedRectangle).Intersect(obj.CircumscribedRectangle);
-			return new Region(obj.CircumscribedRectangle).IsVisible(viewport.CircumscribedRectangle);
+			using (var region = new Region(viewport.CircumscribedRectangle))
+			{
+				region.Intersect(obj.CircumscribedRectangle);
+			}
+			using (var region = new Region(obj.CircumscribedRectangle))
+			{
+				return region.IsVisible(viewport.CircumscribedRectangle);
+			}
 		}
 	}
 }

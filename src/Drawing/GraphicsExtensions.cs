@@ -18,10 +18,12 @@ namespace Fractals.Drawing
 
 			using (var bmp = new Bitmap(imageWidth, imageHeight))
 			{
-				var gBmp = Graphics.FromImage(bmp);
-				// Everything is drawn off-screen first and copied in one call, so the partly drawn
-				// picture never shows.
-				drawFunc(gBmp);
+				using (var gBmp = Graphics.FromImage(bmp))
+				{
+					// Everything is drawn off-screen first and copied in one call, so the partly
+					// drawn picture never shows.
+					drawFunc(gBmp);
+				}
 				g.DrawImageUnscaled(bmp, 0, 0);
 			}
 		}

@@ -54,14 +54,18 @@ namespace Fractals.Drawing {
             var green = FractalPen.Color.G / FractalDeep;
             var blue = FractalPen.Color.B / FractalDeep;
 
-            var fragmentPen = new Pen(Color.FromArgb(red * deep, green * deep, blue * deep));
-            var shapeDrawer = new ShapeDrawer() { LinesPen = fragmentPen };
+            using (var fragmentPen = new Pen(Color.FromArgb(red * deep, green * deep, blue * deep))) {
+                var shapeDrawer = new ShapeDrawer();
+                // The drawer's default pen is replaced at once, so it is released here.
+                shapeDrawer.LinesPen.Dispose();
+                shapeDrawer.LinesPen = fragmentPen;
 
-            if (DoesDrawBaseLines) {
-                // The base line is drawn in the same coordinates as the fragments.
-                g.DrawLine(BaseLinePen, baseLine.Start, baseLine.End);
+                if (DoesDrawBaseLines) {
+                    // The base line is drawn in the same coordinates as the fragments.
+                    g.DrawLine(BaseLinePen, baseLine.Start, baseLine.End);
+                }
+                shapeDrawer.Draw(g, shape, viewport);
             }
-            shapeDrawer.Draw(g, shape, viewport);
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 
+using Fractals.Core;
 using Fractals.Geometry;
 
 namespace Fractals.Drawing {
@@ -12,8 +13,8 @@ namespace Fractals.Drawing {
         }
 
         public AbstractDrawer this[PositionedObject obj] {
-            // An object that was never Set throws KeyNotFoundException.
-            get { return map[obj]; }
+            // An object that was never Set gives null.
+            get { return map.GetValueOrDefault(obj); }
         }
 
         public void Set(PositionedObject obj, AbstractDrawer drawer) {

@@ -34,7 +34,10 @@ namespace Fractals.Drawing
 			TranslateToViewportCenter(g, viewport);
 			// The clip is set after the translation, so the rectangle is read in world
 			// coordinates.
-			g.Clip = new Region(viewport.CircumscribedRectangle);
+			using (var clip = new Region(viewport.CircumscribedRectangle))
+			{
+				g.Clip = clip;
+			}
 
 			g.FillRectangle(
 				BackgroundPen.Brush,

@@ -30,7 +30,7 @@ namespace Fractals.Geometry
 
 		public override object Clone()
 		{
-			return new LinearFractal(this.baseLines, this.baseFragment);
+			return new LinearFractal(this.baseLines, this.baseFragment) { Center = this.Center };
 		}
 
 		public override void Rotate(float angle)

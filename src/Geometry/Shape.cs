@@ -48,6 +48,6 @@ namespace Fractals.Geometry {
             }
         }
 
-        public override Object Clone() { return new Shape(lines); }
+        public override Object Clone() { return new Shape(lines) { Center = Center }; }
     }
 }

@@ -29,11 +29,13 @@ namespace Fractals.Windows.Controls {
             if (isDrawing) { return; }
             isDrawing = true;
 
-            this.CreateGraphics().DoubleBufferedDraw(
-                Width,
-                Height,
-                (Graphics graphics) => ObjectsDrawer.Draw(graphics, Viewport, Objects)
-            );
+            using (var g = this.CreateGraphics()) {
+                g.DoubleBufferedDraw(
+                    Width,
+                    Height,
+                    (Graphics graphics) => ObjectsDrawer.Draw(graphics, Viewport, Objects)
+                );
+            }
             
             isDrawing = false;
         }
