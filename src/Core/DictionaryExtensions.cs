@@ -3,7 +3,7 @@ namespace Fractals.Core
 	using System.Collections.Generic;
 
 
-	public static class DictioanryExtensions
+	public static class DictionaryExtensions
 	{
 		public static TValue GetValueOrDefault<TKey, TValue>(this Dictionary<TKey, TValue> dict, TKey key)
 		{
