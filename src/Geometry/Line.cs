@@ -16,9 +16,9 @@ namespace Fractals.Geometry {
         /// (x, y) pair, so (-1, 0, 1, 0) runs from (-1, 0) to (1, 0).
         /// </summary>
         public Line(
-            float startX, float endX, 
-            float startY, float endY
-        ) : this(new PointF(startX, endX), new PointF(startY, endY)) {}
+            float startX, float startY, 
+            float endX, float endY
+        ) : this(new PointF(startX, startY), new PointF(endX, endY)) {}
 
         public PointF Start { get; set; }
         public PointF End { get; set; }
