@@ -57,7 +57,7 @@ namespace Fractals.Geometry
 		/// The base implementation ignores rotation and scale, so grid and cursor markers keep
 		/// their shape when the scene is transformed.
 		/// </summary>
-		public virtual void Rotate(float angl)
+		public virtual void Rotate(float angle)
 		{
 			// no rotation, cause created for coordinate system
 		}

@@ -11,7 +11,7 @@ namespace Fractals.Geometry
 	/// </summary>
 	public class PositionedObjectsCollection : IEnumerable<PositionedObject>
 	{
-		#region Public interfäce
+		#region Public interface
 
 		public void Add(PositionedObject obj)
 		{
