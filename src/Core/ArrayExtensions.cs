@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace Fractals.Core {
@@ -8,7 +7,7 @@ namespace Fractals.Core {
         /// Each element is cloned, so the copy shares no elements with arr; a null element throws.
         /// </summary>
         public static T[] DeepClone<T>(this T[] arr) where T : ICloneable {
-            return new List<T>(
+            return (
                 from item in arr
                 select (T) item.Clone()
             ).ToArray();
