@@ -30,17 +30,10 @@ namespace Fractals.Drawing
 		protected abstract void DoDraw(Graphics g, PositionedObject obj, Viewport viewport);
 
 		/// <summary>
-		/// Only the second line affects the result. The default rectangle of PositionedObject is
-		/// infinite, so such objects always pass.
+		/// The default rectangle of PositionedObject is infinite, so such objects always pass.
 		/// </summary>
 		protected virtual bool IsObjectVisibleInViewport(PositionedObject obj, Viewport viewport)
 		{
-			// The result of the intersection is discarded, so this line has no effect on the
-			// returned value.
-			using (var region = new Region(viewport.CircumscribedRectangle))
-			{
-				region.Intersect(obj.CircumscribedRectangle);
-			}
 			using (var region = new Region(obj.CircumscribedRectangle))
 			{
 				return region.IsVisible(viewport.CircumscribedRectangle);
